@@ -1,13 +1,5 @@
 using UnityEngine;
 
-public enum STATE{
-	INFO,PLAY,QUIT,COIN_SHOP,COIN_SHOP2,PRIZES
-}
-
-public enum PANDA{
-	NORMAL,SAD,SCARY,STAR,ROLL,WAITING
-}
-
 [System.Serializable]
 public class FrenziedControl : MonoBehaviour {
 	
