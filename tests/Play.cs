@@ -28,6 +28,9 @@ public abstract class Play
 
     protected static bool Painted(string what, float x, float y) => Engine.painted.Any(p => p.what == what && p.rect.x == x && p.rect.y == y);
 
+    /// <summary>Any frame of a texture array.</summary>
+    protected static bool PaintedFrame(string array) => Engine.painted.Any(p => p.what.StartsWith(array + "["));
+
     protected static string Label(string start) => Engine.painted.Select(p => p.what).FirstOrDefault(w => w.StartsWith(start));
 
     /// <summary>The three balance digits of the HUD.</summary>
@@ -38,8 +41,28 @@ public abstract class Play
     protected static int Digit(string array, float x) =>
         Engine.painted.Where(p => p.rect.x == x && p.what.StartsWith(array + "[")).Select(p => p.what[array.Length + 1] - '0').Single();
 
+    /// <summary>The width of the level progress bar.</summary>
+    protected static float Progress() => Engine.painted.Single(p => p.what == "t_slide2").rect.width;
+
     protected static GameObject[] Objects(string name) => Engine.objects.Where(o => o.name == name + "(Clone)").ToArray();
+
+    /// <summary>Preferences saved before the game starts.</summary>
+    protected void Saved(params (string key, int value)[] values) =>
+        File.WriteAllLines(prefs, values.Select(v => v.key + "=" + v.value));
 
     protected int Pref(string key) =>
         File.ReadAllLines(prefs).Where(l => l.StartsWith(key + "=")).Select(l => int.Parse(l.Substring(key.Length + 1))).Single();
+}
+
+public static class Drops
+{
+    /// <summary>n taps on the middle of the table, waiting for the burst to refill after every four.</summary>
+    public static void Drop(this Host host, int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            host.Tap(240, 290);
+            if (i % 4 == 3) host.Wait(3.1f);
+        }
+    }
 }

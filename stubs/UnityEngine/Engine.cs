@@ -31,6 +31,7 @@ namespace UnityEngine
             PlayerPrefs.path = prefsPath;
             activity = androidActivity;
             stopped = hasTable = false;
+            Input.mousePosition = Vector3.zero;
         }
 
         /// <summary>A prefab: made outside the scene, so Find doesn't see it and nothing runs on it.</summary>
