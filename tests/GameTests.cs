@@ -251,9 +251,11 @@ public class GameTests : Play
     }
 
     [Fact]
-    public void TheXPCoinPaysPoints()
+    public void TheXPCoinPaysPointsAndTheBalanceCountsUp()
     {
-        Special(3, "r_coin_xp").Wait(4);
+        Host host = Special(3, "r_coin_xp");
+        Assert.InRange(Balance(), 970, 998);
+        host.Wait(4);
         Assert.Equal(194f * 40 / 50, Progress(), 3);
         Assert.Equal(999, Balance());
     }

@@ -56,12 +56,12 @@ public abstract class Play
 
 public static class Drops
 {
-    /// <summary>n taps on the middle of the table, waiting for the burst to refill after every four.</summary>
-    public static void Drop(this Host host, int n)
+    /// <summary>n taps on the table (by default the middle of the game's), waiting for the burst to refill after every four.</summary>
+    public static void Drop(this Host host, int n, float x = 240, float y = 290)
     {
         for (int i = 0; i < n; i++)
         {
-            host.Tap(240, 290);
+            host.Tap(x, y);
             if (i % 4 == 3) host.Wait(3.1f);
         }
     }
