@@ -84,8 +84,7 @@ namespace UnityEngine
                 Gui(new Event { point = new Vector2(t.position.x, Screen.height - t.position.y) });
             if (Input.mouseDown)
                 Gui(new Event { point = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y) });
-            foreach (KeyCode k in Input.down)
-                Gui(new Event { isKey = true, character = k.ToString().Length == 1 ? char.ToLowerInvariant(k.ToString()[0]) : '\0' });
+            foreach (KeyCode k in Input.down) Gui(new Event { isKey = true });
             painted.Clear();
             Gui(new Event { paint = true });
 

@@ -28,7 +28,7 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
     }
 
-    /// <summary>The event of an OnGUI call: a tap or click at a point (top-left pixels), a key, or the paint.</summary>
+    /// <summary>The event of an OnGUI call: a tap or click at a point (top-left pixels), a key (Escape and Clear type no character), or the paint.</summary>
     public class Event
     {
         public static Event current = new Event();
