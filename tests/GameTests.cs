@@ -478,12 +478,11 @@ public class GameTests : Play
         for (int row = 1; row <= 6; row++)
             for (int col = 0; col < 4; col++) saved.Add(("i_a_prize" + row + "_" + col, 20));
         Saved(saved.ToArray());
-        Host host = Load(desktop: true);
+        Host host = Load(desktop: true, seed: 5);
         Assert.Contains("在线时: 15秒", Label("您现在拥有"));
         Assert.Contains("免费金币产生上限: 199 金币", Label("您现在拥有"));
         var control = GameObject.Find("Main Camera").GetComponent<FrenziedControl>();
         Assert.Equal(60, control.GetWallTimeLasting());
-        Assert.Equal(5, typeof(FrenziedControl).GetField("i_coin_extra_point", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(control));
         host.Tap(240, 620);
         host.Drop(14);
         Assert.False(PaintedFrame("t_sideslight"));
@@ -493,6 +492,10 @@ public class GameTests : Play
         Assert.True(PaintedFrame("t_sideslight"));
         host.Wait(2);
         Assert.False(PaintedFrame("t_sideslight"));
+        host.Push(-14, 0);
+        host.Wait(4);
+        Assert.Equal(9, Balance()); // the blue coin pays 5 and 5 extra, the fifteen coins 15
+        Assert.Equal(194f * 40 / 50, Progress(), 3);
     }
 
     [Fact]
