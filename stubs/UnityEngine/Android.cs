@@ -9,11 +9,8 @@ namespace UnityEngine
         public void Call(string methodName, params object[] args) => Invoke(methodName, args);
         public ReturnType Call<ReturnType>(string methodName, params object[] args) => (ReturnType)Invoke(methodName, args);
 
-        object Invoke(string methodName, object[] args)
-        {
-            try { return target.GetType().GetMethod(methodName).Invoke(target, args); }
-            catch (System.Reflection.TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
-        }
+        object Invoke(string methodName, object[] args) =>
+            target.GetType().GetMethod(methodName).Invoke(target, System.Reflection.BindingFlags.DoNotWrapExceptions, null, args, null);
     }
 
     public class AndroidJavaClass : AndroidJavaObject

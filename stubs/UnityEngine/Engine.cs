@@ -75,7 +75,7 @@ namespace UnityEngine
             Time.deltaTime = dt;
             Time.time += dt;
             Time.frameCount++;
-            foreach (MonoBehaviour b in Behaviours().Where(b => !b.awoken)) { b.awoken = true; b.Send("Awake"); }
+            foreach (MonoBehaviour b in Behaviours().Where(b => !b.awoken)) Awake(b);
             foreach (MonoBehaviour b in Behaviours().Where(b => !b.started)) { b.started = true; b.Send("Start"); }
             SendAll("Update");
             Physics(dt);
@@ -99,8 +99,14 @@ namespace UnityEngine
 
         internal static void Awake(GameObject go)
         {
-            foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>()) { b.awoken = true; b.Send("Awake"); }
+            foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>()) Awake(b);
             foreach (Transform child in go.transform.children) Awake(child.gameObject);
+        }
+
+        static void Awake(MonoBehaviour b)
+        {
+            b.awoken = true;
+            b.Send("Awake");
         }
 
         internal static void SendAll(string message, params object[] args)
