@@ -176,10 +176,12 @@ public class Host
 
     public void Quit() => Application.Quit();
 
-    /// <summary>What the last frame painted, a line a call, then the scene's objects with their positions.</summary>
+    /// <summary>What the last frame painted, a line a call, then each GUIText, then the scene's objects with their positions.</summary>
     public static void Show(TextWriter output)
     {
         foreach (var (what, rect) in Engine.painted) output.WriteLine("paint " + what.Replace("\n", "\\n") + " " + rect);
+        foreach (GameObject go in Engine.objects)
+            if (go.guiText != null) output.WriteLine("text " + go.name + " " + go.guiText.text.Replace("\n", "\\n"));
         foreach (GameObject go in Engine.objects) output.WriteLine("object " + go.name + " " + go.transform.position);
     }
 }
