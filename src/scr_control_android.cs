@@ -957,11 +957,11 @@ public class FrenziedControl : MonoBehaviour {
 		
 		foreach (Touch t in Input.touches){
 			
-			// Converts the touch to 480-wide design units. y is flipped because touch origin is
+			// Converts the touch to 480x800 design units. y is flipped because touch origin is
 			// bottom-left while GUI origin is top-left.
 			x = (int)(t.position.x/guiRatio);
 			
-			y = (int)((Screen.height - t.position.y)/guiRatio);
+			y = (int)((Screen.height - t.position.y)/guiRatioH);
 			
 			switch (s_current_state){
 				case STATE.INFO: // this is info/welcome page
@@ -1181,7 +1181,7 @@ public class FrenziedControl : MonoBehaviour {
 		if (Application.platform != RuntimePlatform.Android && Input.anyKeyDown){
 			x = (int)(Input.mousePosition.x/guiRatio);
 			
-			y = (int)((Screen.height - Input.mousePosition.y)/guiRatio);
+			y = (int)((Screen.height - Input.mousePosition.y)/guiRatioH);
 			
 			switch (s_current_state){
 				case STATE.INFO: // this is info/welcome page
@@ -1487,7 +1487,7 @@ public class FrenziedControl : MonoBehaviour {
 				f_panda_face							= 0;
 			}
 			else{
-				if (i_roll_to_top >= -203){
+				if (i_roll_to_top > -203){
 					i_roll_to_top						= i_roll_to_top - 1;
 					
 					f_panda_face						= 0;
@@ -2121,8 +2121,8 @@ public class FrenziedControl : MonoBehaviour {
 		Transform xx										= null;
 		
 		if (pos == 0){
-			// pos 0 always pays. pos 9 pays only while the side lights are on, and in that case
-			// the special count is left unchanged.
+			// pos 0 always pays. pos 9 pays only while the side lights are on; both give back the
+			// special's place.
 			i_special_on_desk = i_special_on_desk - 1;
 
             // The payout uses pos 0 so it never lights a side lamp.
@@ -2133,9 +2133,9 @@ public class FrenziedControl : MonoBehaviour {
 			xx.Rotate(Random.value*360, Random.value*360, Random.value*360);
 		}
 		else if (pos == 9){
+			i_special_on_desk = i_special_on_desk - 1;
+			
 			if (b_prize_sides){
-				i_special_on_desk = i_special_on_desk - 1;
-				
 				IncCoinRemain(inc, 0);
 				
 				xx											= Instantiate(r_giant_coin, new Vector3(8, 15, 0) + Random.onUnitSphere*1.5f, Quaternion.identity) as Transform;

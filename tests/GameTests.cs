@@ -70,6 +70,12 @@ public class GameTests : Play
         Assert.Equal(1, coin.transform.position.y);
         Assert.Equal(57, Balance());
         Assert.False(Painted("t_tap_here"));
+
+        // On a taller screen the table is drawn lower, and a tap where it is drawn still drops a coin.
+        Host tall = Load(width: 480, height: 960);
+        tall.Tap(240, 744);
+        tall.Tap(240, 440);
+        Assert.Single(Objects("r_coin"));
     }
 
     [Fact]
@@ -518,8 +524,6 @@ public class GameTests : Play
     {
         Saved(("i_a_prize1_0", 15), ("i_a_prize1_1", 15), ("i_a_prize1_2", 15), ("i_a_prize1_3", 15));
         Host host = Playing(desktop: true);
-        string[] specials = { "r_coin_big", "r_coin_spec", "r_coin_wall", "r_coin_xp", "r_prizes" };
-        int Specials() => Engine.objects.Count(o => specials.Any(s => o.name.StartsWith(s)));
         host.Drop(75);
         host.Wait(2);
         Assert.Equal(4, Specials());
@@ -530,4 +534,23 @@ public class GameTests : Play
         host.Wait(2);
         Assert.Equal(2, Specials());
     }
+
+    [Fact]
+    public void ABigCoinOffTheSideWithTheLightsOffGivesBackItsPlace()
+    {
+        Saved(("i_a_prize1_0", 15), ("i_a_prize1_1", 15), ("i_a_prize1_2", 15), ("i_a_prize1_3", 15));
+        Host host = Playing(desktop: true);
+        host.Drop(75);
+        host.Wait(11);
+        Assert.Single(Objects("r_coin_big"));
+        host.Push(0, 7);
+        host.Wait(1);
+        host.Drop(75);
+        host.Wait(2);
+        Assert.Equal(4, Specials());
+    }
+
+    static readonly string[] specials = { "r_coin_big", "r_coin_spec", "r_coin_wall", "r_coin_xp", "r_prizes" };
+
+    static int Specials() => Engine.objects.Count(o => specials.Any(s => o.name.StartsWith(s)));
 }
