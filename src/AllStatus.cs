@@ -74,27 +74,26 @@ AllStatus : MonoBehaviour
 	}
 	
 	public void Update () {
-		GameObject t0 = GameObject.Find ("GUI Text");
-		MoveMesh t1 = (MoveMesh)GameObject.Find("tuijinbi_plus/Mesh").GetComponent(typeof(MoveMesh));
-		t0.guiText.text = "time = " + Time.time + "\n" + "frameCount = " + Time.frameCount + "\n" + "captureFramerate = " + Time.captureFramerate + "\n";
+		GameObject guiTextObject = GameObject.Find ("GUI Text");
+		guiTextObject.guiText.text = "time = " + Time.time + "\n" + "frameCount = " + Time.frameCount + "\n" + "captureFramerate = " + Time.captureFramerate + "\n";
 		
 		int tempX, tempY;
-		foreach (Touch ua in Input.touches) {
+		foreach (Touch touch in Input.touches) {
 			if (s_current_state == STATE.INFO) {
 				s_current_state = STATE.PLAY;
 			} else if (s_current_state == STATE.PLAY) {
-				if (ua.phase == TouchPhase.Began) {
-					tempX = (int)ua.position.x;
+				if (touch.phase == TouchPhase.Began) {
+					tempX = (int)touch.position.x;
 					// Touch positions count from the bottom of the screen but GUI rects count from
 					// the top, so y is flipped before any Contains test.
-					tempY = (int)(Screen.height - ua.position.y);
+					tempY = (int)(Screen.height - touch.position.y);
 					// A coin drops only while both the tap limit and the stock are above zero and
 					// the tap lands inside the drop zone. A tap outside the zone may instead open
 					// the prize screen.
 					if (i_coin_one_time_remain > 0 && i_coin_remain > 0 && e_click_produce_coin.Contains (new Vector2(tempX, tempY))) {
 						Vector3 tempP = this.GetCoinPosition (tempX, tempY);
-						t0.guiText.text = t0.guiText.text + tempP;
-						UnityEngine.Object instance = UnityEngine.Object.Instantiate (r_coin, tempP, Quaternion.identity);
+						guiTextObject.guiText.text = guiTextObject.guiText.text + tempP;
+						UnityEngine.Object.Instantiate (r_coin, tempP, Quaternion.identity);
 						i_coin_remain = (i_coin_remain <= 0) ? 0 : (i_coin_remain - 1);
 						i_coin_one_time_remain = (i_coin_one_time_remain <= 0) ? 0 : (i_coin_one_time_remain - 1);
 						f_coin_one_time_remain_reg = Time.time;
@@ -106,9 +105,7 @@ AllStatus : MonoBehaviour
 			} else if (s_current_state == STATE.COIN_SHOP) {
 				
 			} else if (s_current_state == STATE.PRIZES) {
-				if (ua.phase == TouchPhase.Began) {
-					tempX = (int)ua.position.x;
-					tempY = (int)(Screen.height - ua.position.y);
+				if (touch.phase == TouchPhase.Began) {
 					s_current_state = STATE.PLAY;
 				}
 			}
@@ -119,7 +116,7 @@ AllStatus : MonoBehaviour
 		if (i_special_coin_count >= i_special_coin_occur_frequency) {
 			Transform t = this.RandomSpecialCoin();
 			if (t != null) {
-				UnityEngine.Object instance = UnityEngine.Object.Instantiate (t, new Vector3(3,5,3), Quaternion.identity);
+				UnityEngine.Object.Instantiate (t, new Vector3(3,5,3), Quaternion.identity);
 			}
 			i_special_coin_count = 0;
 		}
@@ -144,7 +141,7 @@ AllStatus : MonoBehaviour
 		}
 
 		
-		t0.guiText.text = t0.guiText.text + PlayerPrefs.GetInt ("value1");
+		guiTextObject.guiText.text = guiTextObject.guiText.text + PlayerPrefs.GetInt ("value1");
 	}
 	
 	public void OnApplicationPause(bool pause) {
@@ -183,17 +180,17 @@ AllStatus : MonoBehaviour
 			// Prize odds are 20%, 10%, 10%, 20%, 20% and 20% for slots 0 to 5.
 			float tempR = Random.value;
 			if (tempR <= 0.2f) {
-				return (Transform)Boo.Lang.Runtime.RuntimeServices.Coerce(a_prizesArray[0], typeof(Transform));
+				return (Transform)a_prizesArray[0];
 			} else if (tempR <= 0.3f) {
-				return (Transform)Boo.Lang.Runtime.RuntimeServices.Coerce(a_prizesArray[1], typeof(Transform));
+				return (Transform)a_prizesArray[1];
 			} else if (tempR <= 0.4f) {
-				return (Transform)Boo.Lang.Runtime.RuntimeServices.Coerce(a_prizesArray[2], typeof(Transform));
+				return (Transform)a_prizesArray[2];
 			} else if (tempR <= 0.6f) {
-				return (Transform)Boo.Lang.Runtime.RuntimeServices.Coerce(a_prizesArray[3], typeof(Transform));
+				return (Transform)a_prizesArray[3];
 			} else if (tempR <= 0.8f) {
-				return (Transform)Boo.Lang.Runtime.RuntimeServices.Coerce(a_prizesArray[4], typeof(Transform));
+				return (Transform)a_prizesArray[4];
 			} else if (tempR <= 1f) {
-				return (Transform)Boo.Lang.Runtime.RuntimeServices.Coerce(a_prizesArray[5], typeof(Transform));
+				return (Transform)a_prizesArray[5];
 			}
 		}
 		return null;
