@@ -604,14 +604,14 @@ public class FrenziedControl : MonoBehaviour {
 			else
 				GUI.DrawTexture(e_snums_0, t_snums[(i_your_current_level / 1)	% 10]);
 			
-			float ff 					= i_your_level_count;
+			float progress 				= i_your_level_count;
 			
-			ff 							/= i_current_level_needing;
+			progress 					/= i_current_level_needing;
 			
 			GUI.DrawTexture(e_slide, t_slide);
 			
 			// Level progress bar, 194 pixels wide when full. Example: 25 of 50 points gives 97.
-			GUI.DrawTexture(new Rect(143, 35, 194*ff, 30), t_slide2);
+			GUI.DrawTexture(new Rect(143, 35, 194*progress, 30), t_slide2);
 			
 			i = 0;
 			
@@ -974,25 +974,25 @@ public class FrenziedControl : MonoBehaviour {
 						if (i_coin_one_time_remain > 0 && i_coin_remain >= choose_cost && e_click_produce_coin.Contains(new Vector2(x, y))){
 							// on the desk, obtain the click position and translate into the real game position
 							// note that the desk is not heighten-even, we need to take it into account
-							Vector3 pp							= GetCoinPosition(x, y);
+							Vector3 position					= GetCoinPosition(x, y);
 
-							Transform 	xx 						= null;
+							Transform 	coin 					= null;
 							
 							if (i_choose_coin == 0)
-								xx 								= Instantiate(r_coin, pp, Quaternion.identity) as Transform;
+								coin 							= Instantiate(r_coin, position, Quaternion.identity) as Transform;
 							else if (i_choose_coin == 1)
-								xx 								= Instantiate(r_coin_5, pp, Quaternion.identity) as Transform;
+								coin 							= Instantiate(r_coin_5, position, Quaternion.identity) as Transform;
 							else if (i_choose_coin == 2)
-								xx 								= Instantiate(r_coin_10, pp, Quaternion.identity) as Transform;
+								coin 							= Instantiate(r_coin_10, position, Quaternion.identity) as Transform;
 							
-							xx.Rotate(0, -90, 0);
+							coin.Rotate(0, -90, 0);
 							
 							// The downward start speed makes the coin fall straight in rather than
 							// drift.
-							xx.transform.rigidbody.velocity		= new Vector3(0.0f, -7.0f, 0.0f);
+							coin.transform.rigidbody.velocity	= new Vector3(0.0f, -7.0f, 0.0f);
 							
 							if (b_audio_play)				
-								xx.audio.Play(9000);
+								coin.audio.Play(9000);
 							
 							// Dropping a coin never interrupts the scared or rolling faces.
 							if (i_panda_face != PANDA.SCARY && i_panda_face != PANDA.ROLL){
@@ -1190,23 +1190,23 @@ public class FrenziedControl : MonoBehaviour {
 					if (i_coin_one_time_remain > 0 && i_coin_remain >= choose_cost && e_click_produce_coin.Contains(new Vector2(x, y))){
 						// on the desk, obtain the click position and translate into the real game position
 						// note that the desk is not heighten-even, we need to take it into account
-						Vector3 pp							= GetCoinPosition(x, y);
+						Vector3 position					= GetCoinPosition(x, y);
 						
-						Transform 	xx						= null;
+						Transform 	coin					= null;
 						
 						if (i_choose_coin == 0)
-							xx 									= Instantiate(r_coin, pp, Quaternion.identity) as Transform;
+							coin 								= Instantiate(r_coin, position, Quaternion.identity) as Transform;
 						else if (i_choose_coin == 1)
-							xx 									= Instantiate(r_coin_5, pp, Quaternion.identity) as Transform;
+							coin 								= Instantiate(r_coin_5, position, Quaternion.identity) as Transform;
 						else if (i_choose_coin == 2)
-							xx 									= Instantiate(r_coin_10, pp, Quaternion.identity) as Transform;
+							coin 								= Instantiate(r_coin_10, position, Quaternion.identity) as Transform;
 						
-						xx.Rotate(0, -90, 0);
+						coin.Rotate(0, -90, 0);
 						
-						xx.transform.rigidbody.velocity		= new Vector3(0.0f, -7.0f, 0.0f);
+						coin.transform.rigidbody.velocity	= new Vector3(0.0f, -7.0f, 0.0f);
 						
 						if (b_audio_play)				
-							xx.audio.Play(9000);
+							coin.audio.Play(9000);
 						
 						if (i_panda_face != PANDA.SCARY && i_panda_face != PANDA.ROLL){
 							i_panda_face 						= PANDA.NORMAL;
@@ -1365,11 +1365,11 @@ public class FrenziedControl : MonoBehaviour {
 		// Every i_special_coin_occur_frequency drops, one special object falls in. The side lights
 		// also switch on for i_collected_sides seconds.
 		if (i_special_coin_count >= i_special_coin_occur_frequency){
-			Transform tt 							= RandomSpecialCoin();
+			Transform special 						= RandomSpecialCoin();
 			
-			if (tt != null){
-				Transform ttc						= Instantiate(tt, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity) as Transform;//8.7
-				ttc.Rotate(360*Random.value, 360*Random.value, 360*Random.value);
+			if (special != null){
+				Transform fallingSpecial			= Instantiate(special, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity) as Transform;//8.7
+				fallingSpecial.Rotate(360*Random.value, 360*Random.value, 360*Random.value);
 				if (b_audio_play)
 					transform.Find("prize_fall_to_desk").audio.Play();
 			}
@@ -1499,47 +1499,44 @@ public class FrenziedControl : MonoBehaviour {
 					
 					lightMark[0]						= lightMark[1] = false;
 					
-					Transform aaaa											= null;
-					
 					// Matching values 0..5 select the reward. There are two special, wall or XP
-					// coins, three 5- or 10-value coins, or five plain coins. aaaa only holds the
-					// last instance.
+					// coins, three 5- or 10-value coins, or five plain coins.
 					if (i_left_r == i_right_r){
 						switch (i_left_r){
 							case 0:
-								aaaa											= Instantiate(r_coin_spec, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity) as Transform;
+								Instantiate(r_coin_spec, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity);
 								
-								aaaa											= Instantiate(r_coin_spec, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity) as Transform;
+								Instantiate(r_coin_spec, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity);
 								
 								break;
 							case 1:
-								aaaa											= Instantiate(r_coin_wall, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity) as Transform;
+								Instantiate(r_coin_wall, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity);
 								
-								aaaa											= Instantiate(r_coin_wall, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity) as Transform;
+								Instantiate(r_coin_wall, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity);
 								
 								break;
 							case 2:
-								aaaa											= Instantiate(r_coin_xp, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity) as Transform;
+								Instantiate(r_coin_xp, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity);
 								
-								aaaa											= Instantiate(r_coin_xp, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity) as Transform;
+								Instantiate(r_coin_xp, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity);
 								break;
 							case 3:
-								aaaa											= Instantiate(r_coin_5, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity) as Transform;
+								Instantiate(r_coin_5, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity);
 								
-								aaaa											= Instantiate(r_coin_5, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity) as Transform;
+								Instantiate(r_coin_5, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity);
 								
-								aaaa											= Instantiate(r_coin_5, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity) as Transform;
+								Instantiate(r_coin_5, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity);
 								break;
 							case 4:
-								aaaa											= Instantiate(r_coin_10, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity) as Transform;
+								Instantiate(r_coin_10, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity);
 								
-								aaaa											= Instantiate(r_coin_10, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity) as Transform;
+								Instantiate(r_coin_10, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity);
 								
-								aaaa											= Instantiate(r_coin_10, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity) as Transform;
+								Instantiate(r_coin_10, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity);
 								break;
 							case 5:
 								for (int i1 = 0; i1 < 5;i1++){
-									aaaa									= Instantiate(r_coin, new Vector3(8, 15, 0) + Random.onUnitSphere*1.5f, Quaternion.identity) as Transform;
+									Instantiate(r_coin, new Vector3(8, 15, 0) + Random.onUnitSphere*1.5f, Quaternion.identity);
 								}
 								break;
 						}
@@ -1831,44 +1828,44 @@ public class FrenziedControl : MonoBehaviour {
 			
 			i_roll_to_top							= 133;
 			
-			float lefff							= Random.value;
+			float leftRoll						= Random.value;
 			
-			float lefff2							= Random.value;
+			float rightRoll							= Random.value;
 			
-			float normall						= Random.value;
+			float matchRoll						= Random.value;
 			
 			// Cumulative thresholds give results 0..5 with chances 15%, 15%, 20%, 20%, 20% and
 			// 10%. The indices must stay within t_rolleyes, which OnGUI reads as a six-entry
 			// array.
-			if (lefff <= 0.15f)
+			if (leftRoll <= 0.15f)
 				i_left_r 							= 0;
-			else if (lefff <= 0.3f)
+			else if (leftRoll <= 0.3f)
 				i_left_r							= 1;
-			else if (lefff <= 0.5f)
+			else if (leftRoll <= 0.5f)
 				i_left_r 							= 2;
-			else if (lefff <= 0.7f)
+			else if (leftRoll <= 0.7f)
 				i_left_r 							= 3;
-			else if (lefff <= 0.9f)
+			else if (leftRoll <= 0.9f)
 				i_left_r							= 4;
 			else
 				i_left_r							= 5;
 			
-			if (lefff2 <= 0.15f)
+			if (rightRoll <= 0.15f)
 				i_right_r 							= 0;
-			else if (lefff2 <= 0.3f)
+			else if (rightRoll <= 0.3f)
 				i_right_r							= 1;
-			else if (lefff2 <= 0.5f)
+			else if (rightRoll <= 0.5f)
 				i_right_r 							= 2;
-			else if (lefff2 <= 0.7f)
+			else if (rightRoll <= 0.7f)
 				i_right_r 							= 3;
-			else if (lefff2 <= 0.9f)
+			else if (rightRoll <= 0.9f)
 				i_right_r							= 4;
 			else
 				i_right_r							= 5;
 			
 			// A separate 30% roll forces the right eye to copy the left, so matches are far more
 			// common than the independent odds alone.
-			if (normall < 0.3f)
+			if (matchRoll < 0.3f)
 				i_right_r							= i_left_r;
 		}
 		
@@ -1904,11 +1901,11 @@ public class FrenziedControl : MonoBehaviour {
 			if (b_audio_play)
 				transform.Find("level_up").audio.Play();
 			
-			Transform xx				= RandomPrize();
+			Transform prize				= RandomPrize();
 			
-			if (xx != null){
-				Transform uu			= Instantiate(xx, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity) as Transform;
-				uu.Rotate(360*Random.value, 360*Random.value, 360*Random.value);
+			if (prize != null){
+				Transform fallingPrize	= Instantiate(prize, new Vector3(9, 15, 0) + Random.onUnitSphere*2, Quaternion.identity) as Transform;
+				fallingPrize.Rotate(360*Random.value, 360*Random.value, 360*Random.value);
 				if (b_audio_play)
 					transform.Find("prize_fall_to_desk").audio.Play();
 			}
@@ -1916,9 +1913,9 @@ public class FrenziedControl : MonoBehaviour {
 			i_special_coin_count		= 0;
 			int tt						= 0;
 			for (tt = 0; tt < 5; tt++){
-				Transform aaaa			= Instantiate(r_coin, new Vector3(8, 15, 0) + Random.onUnitSphere*1.5f, Quaternion.identity) as Transform;
+				Transform coin			= Instantiate(r_coin, new Vector3(8, 15, 0) + Random.onUnitSphere*1.5f, Quaternion.identity) as Transform;
 				
-				aaaa.transform.rigidbody.velocity
+				coin.transform.rigidbody.velocity
 										= new Vector3(0.0f, -10.0f, 0.0f);
 			}
 		}
@@ -1949,20 +1946,20 @@ public class FrenziedControl : MonoBehaviour {
 				i_special_on_desk						= i_special_on_desk + 1;
 				
 				float 	cc								= Random.value;
-				int 	xx								= 0; // pos number
-				int		yy								= 0; // color
+				int 	row								= 0;
+				int		column							= 0;
 				
-				// 70% of the time a bonus coin is chosen (yy -1). Otherwise a prize part is
+				// 70% of the time a bonus coin is chosen (column -1). Otherwise a prize part is
 				// chosen, with column 0..3 at 10%, 8%, 3% and 9%.
-				if (cc < 0.7)		yy					= -1;
-				else if (cc < 0.8)	yy					= 0;
-				else if (cc < 0.88)	yy					= 1;
-				else if (cc < 0.91)	yy					= 2;
-				else				yy					= 3;
+				if (cc < 0.7)		column				= -1;
+				else if (cc < 0.8)	column				= 0;
+				else if (cc < 0.88)	column				= 1;
+				else if (cc < 0.91)	column				= 2;
+				else				column				= 3;
 				
 				float dd									= Random.value;
 				
-				if (yy == -1){
+				if (column == -1){
 					
 					if (dd < 0.2)		return r_coin_big;
 					else if (dd < 0.4)	return r_coin_spec;
@@ -1970,16 +1967,16 @@ public class FrenziedControl : MonoBehaviour {
 					else				return r_coin_xp;
 				}
 				else{
-					if (dd < 0.3)		xx								= 0;
-					else if (dd < 0.35)	xx								= 1;
-					else if (dd < 0.4)	xx								= 2;
-					else if (dd < 0.42)	xx								= 3;
-					else if (dd < 0.7)	xx								= 4;
-					else				xx								= 5;
+					if (dd < 0.3)		row								= 0;
+					else if (dd < 0.35)	row								= 1;
+					else if (dd < 0.4)	row								= 2;
+					else if (dd < 0.42)	row								= 3;
+					else if (dd < 0.7)	row								= 4;
+					else				row								= 5;
 					
 					// r_prizes is laid out as 6 rows of 4 parts, so it must hold at least 24
 					// entries. Rows 0, 4 and 5 dominate: 30%, 28% and 30%.
-					return r_prizes[xx*4 + yy];
+					return r_prizes[row*4 + column];
 				}
 			}
 		}
@@ -1993,26 +1990,26 @@ public class FrenziedControl : MonoBehaviour {
 		
 		float 	cc									= Random.value;
 		
-		int 	xx									= 0; // pos number
-		int		yy									= 0; // color
+		int 	row									= 0;
+		int		column								= 0;
 		
 		
 		// Level-up prizes are always prize parts, with columns weighted 40%, 20%, 10% and 30%.
-		if (cc < 0.4)			yy					= 0;
-		else if (cc < 0.6)		yy					= 1;
-		else if (cc < 0.7)		yy					= 2;
-		else 					yy					= 3;
+		if (cc < 0.4)			column				= 0;
+		else if (cc < 0.6)		column				= 1;
+		else if (cc < 0.7)		column				= 2;
+		else 					column				= 3;
 		
 		float dd									= Random.value;
 		
-		if (dd < 0.3)		xx						= 0;
-		else if (dd < 0.35)	xx						= 1;
-		else if (dd < 0.4)	xx						= 2;
-		else if (dd < 0.42)	xx						= 3;
-		else if (dd < 0.7)	xx						= 4;
-		else				xx						= 5;
+		if (dd < 0.3)		row						= 0;
+		else if (dd < 0.35)	row						= 1;
+		else if (dd < 0.4)	row						= 2;
+		else if (dd < 0.42)	row						= 3;
+		else if (dd < 0.7)	row						= 4;
+		else				row						= 5;
 		
-		return r_prizes[xx*4 + yy];
+		return r_prizes[row*4 + column];
 	}
 	
 	
@@ -2118,7 +2115,7 @@ public class FrenziedControl : MonoBehaviour {
 	}
 	
 	public void ForCoinBig(int inc, int pos) {
-		Transform xx										= null;
+		Transform giant										= null;
 		
 		if (pos == 0){
 			// pos 0 always pays. pos 9 pays only while the side lights are on; both give back the
@@ -2128,9 +2125,9 @@ public class FrenziedControl : MonoBehaviour {
             // The payout uses pos 0 so it never lights a side lamp.
             IncCoinRemain(inc, 0);
 
-            xx												= Instantiate(r_giant_coin, new Vector3(8, 15, 0) + Random.onUnitSphere*1.5f, Quaternion.identity) as Transform;
+            giant											= Instantiate(r_giant_coin, new Vector3(8, 15, 0) + Random.onUnitSphere*1.5f, Quaternion.identity) as Transform;
 			
-			xx.Rotate(Random.value*360, Random.value*360, Random.value*360);
+			giant.Rotate(Random.value*360, Random.value*360, Random.value*360);
 		}
 		else if (pos == 9){
 			i_special_on_desk = i_special_on_desk - 1;
@@ -2138,9 +2135,9 @@ public class FrenziedControl : MonoBehaviour {
 			if (b_prize_sides){
 				IncCoinRemain(inc, 0);
 				
-				xx											= Instantiate(r_giant_coin, new Vector3(8, 15, 0) + Random.onUnitSphere*1.5f, Quaternion.identity) as Transform;
+				giant										= Instantiate(r_giant_coin, new Vector3(8, 15, 0) + Random.onUnitSphere*1.5f, Quaternion.identity) as Transform;
 				
-				xx.Rotate(Random.value*360, Random.value*360, Random.value*360);
+				giant.Rotate(Random.value*360, Random.value*360, Random.value*360);
 			}
 		}
 	}
@@ -2309,9 +2306,9 @@ public class FrenziedControl : MonoBehaviour {
 			
 			r_force_processingcount 						= 0;
 			
-			Transform aa									= Instantiate(r_bomb, new Vector3(4, 18, 0), Quaternion.identity) as Transform;
+			Transform bomb									= Instantiate(r_bomb, new Vector3(4, 18, 0), Quaternion.identity) as Transform;
 			
-			aa.Rotate(0, 0, 90);
+			bomb.Rotate(0, 0, 90);
 			
 			i_panda_face 									= PANDA.SCARY;
 			
