@@ -650,7 +650,7 @@ public class FrenziedControl : MonoBehaviour {
     	break;
 		case STATE.COIN_SHOP:
 			
-			GUI.DrawTexture(new Rect(0, 0, 480, 800), t_coin_shop_show);
+			GUI.DrawTexture(e_t_background, t_coin_shop_show);
 			
 			break;
 		case STATE.COIN_SHOP2:
@@ -685,7 +685,7 @@ public class FrenziedControl : MonoBehaviour {
 			
 			break;
 		case STATE.PRIZES:
-			GUI.DrawTexture(new Rect(0, 0, 480, 800), t_trans_black);
+			GUI.DrawTexture(e_t_background, t_trans_black);
 			
 			i = 0;
 			
@@ -2037,7 +2037,7 @@ public class FrenziedControl : MonoBehaviour {
 		if (i_special_coin_occur_frequency < 15)
 			i_special_coin_occur_frequency			= 15;
 		
-		prizeslock[0]								= mini > 0 ? true : false;
+		prizeslock[0]								= mini > 0;
 		
 		mini										= i_a_prize2[0];
 
@@ -2053,7 +2053,7 @@ public class FrenziedControl : MonoBehaviour {
 				i_collected_sides					= 30;
 		}
 		
-		prizeslock[1]								= mini > 0 ? true : false;
+		prizeslock[1]								= mini > 0;
 		
 		mini										= i_a_prize3[0];
 		
@@ -2066,7 +2066,7 @@ public class FrenziedControl : MonoBehaviour {
 		if (i_wall_time_lasting > 60)
 			i_wall_time_lasting						= 60;
 		
-		prizeslock[2]								= mini > 0 ? true : false;
+		prizeslock[2]								= mini > 0;
 		
 		mini										= i_a_prize4[0];
 		
@@ -2080,7 +2080,7 @@ public class FrenziedControl : MonoBehaviour {
 		if (i_coin_given_every_day > 199)
 			i_coin_given_every_day					= 199;
 		
-		prizeslock[3]								= mini > 0 ? true : false;
+		prizeslock[3]								= mini > 0;
 		
 		mini										= i_a_prize5[0];
 		
@@ -2094,7 +2094,7 @@ public class FrenziedControl : MonoBehaviour {
 		if (i_coin_reg_const < 15)
 			i_coin_reg_const						= 15;
 		
-		prizeslock[4]								= mini > 0 ? true : false;
+		prizeslock[4]								= mini > 0;
 		
 		mini										= i_a_prize6[0];
 		
@@ -2107,7 +2107,7 @@ public class FrenziedControl : MonoBehaviour {
 		if (i_coin_extra_point > 5)
 			i_coin_extra_point						= 5;
 		
-		prizeslock[5]								= mini > 0 ? true : false;
+		prizeslock[5]								= mini > 0;
 	}
 	
 	public int GetWallTimeLasting() {
@@ -2179,8 +2179,6 @@ public class FrenziedControl : MonoBehaviour {
 	public void IncSpecial(int si, int co) {
 		i_special_on_desk					= i_special_on_desk - 1;
 		
-		float ff							= Random.value;
-
         if (si == 11) {
             if (co == 1 || b_prize_sides) i_a_prize1[0]						= i_a_prize1[0] + 1;
         }
@@ -2325,8 +2323,4 @@ public class FrenziedControl : MonoBehaviour {
 	public bool AudioSetting() {
 		return b_audio_play;
 	}
-
-    public void Main() {
-
-    }
 }
