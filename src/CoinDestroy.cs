@@ -4,8 +4,6 @@ using UnityEngine;
 public class
 CoinDestroy : MonoBehaviour
 {
-	public CoinDestroy () {}
-	
 	public void  Update (){
 		if (transform.position.y < -1) {
 			AllStatus status = (AllStatus)GameObject.Find ("UI show").GetComponent(typeof(AllStatus));

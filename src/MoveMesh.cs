@@ -16,7 +16,7 @@ MoveMesh : MonoBehaviour
 		// by one frame's movement.
 		transform.Translate(direction * Time.deltaTime, 0, 0);
 		if (transform.position.x > 4.27f) {
-			direction = 0 - step;
+			direction = -step;
 		} else if (transform.position.x < 0) {
 			direction = step;
 		}

@@ -4,8 +4,6 @@ using UnityEngine;
 public class
 QuitKey : MonoBehaviour
 {
-	public QuitKey (){}
-	
 	public void  OnGUI (){
 		Event e = Event.current;
 		if (e.isKey) {
